@@ -37,7 +37,7 @@ namespace Formsy.Web
             domain = domain.IndexOf("www.") == 0 ? domain.Replace("www.", "") : domain;
 
             string salt = Security.GetMd5Hash(Guid.NewGuid().ToString());       //Add a unique salt
-            string strLicense = salt;
+            string strLicense = salt + "\n";
             for (int i = 0; i < 10; i++)
             {
                 strLicense += Security.GetMd5Hash(Guid.NewGuid().ToString()) + "\n";
