@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 
 using Obvevia.Library;
@@ -61,6 +63,24 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) + "/new/";
             FileSystemLibrary.SaveFile(dir, "f.bin", new byte[] { 1, 2, 3 });
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(dir + "f.bin"));
+        }
+
+        [Fact]
+        public void SaveImageAndThumbnailIntoFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) + "/img/";
+            Directory.CreateDirectory(dir);
+            var source = new MemoryStream();
+            using (var bitmap = new Bitmap(64, 48))
+                bitmap.Save(source, ImageFormat.Png);
+
+            FileSystemLibrary.SaveImage(dir, "photo.png", source.ToArray());
+            FileSystemLibrary.SaveThumbnailImage(dir, "thumb.png", source.ToArray());
+
+            using (var image = new Bitmap(dir + "photo.png"))
+                Assert.Equal(new Size(64, 48), image.Size);
+            using (var thumbnail = new Bitmap(dir + "thumb.png"))
+                Assert.Equal(new Size(100, 100), thumbnail.Size);
         }
     }
 }

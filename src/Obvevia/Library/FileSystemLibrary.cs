@@ -42,7 +42,7 @@ namespace Obvevia.Library
         public static void SaveImage(string folderPath, string fileName, byte[] bytes)
         {
             System.Drawing.Bitmap thumbnailImage = new System.Drawing.Bitmap(new MemoryStream(bytes));
-            thumbnailImage.Save(fileName);   //Will save as correct file type based on extension
+            thumbnailImage.Save(folderPath + fileName);   //Will save as correct file type based on extension
             thumbnailImage.Dispose();
         }
 
@@ -51,7 +51,7 @@ namespace Obvevia.Library
             System.Drawing.Bitmap sourceImage = new System.Drawing.Bitmap(new MemoryStream(bytes));
             System.Drawing.Image thumbnailImage = sourceImage.GetThumbnailImage(100, 100, null, System.IntPtr.Zero);
 
-            thumbnailImage.Save(fileName);   //Will save as correct file type based on extension
+            thumbnailImage.Save(folderPath + fileName);   //Will save as correct file type based on extension
             sourceImage.Dispose();
             thumbnailImage.Dispose();
         }
