@@ -41,9 +41,9 @@ namespace Obvevia.Library
 
         public static void SaveImage(string folderPath, string fileName, byte[] bytes)
         {
-            System.Drawing.Bitmap thumbnailImage = new System.Drawing.Bitmap(new MemoryStream(bytes));
-            thumbnailImage.Save(folderPath + fileName);   //Will save as correct file type based on extension
-            thumbnailImage.Dispose();
+            System.Drawing.Bitmap image = new System.Drawing.Bitmap(new MemoryStream(bytes));
+            image.Save(folderPath + fileName);   //Will save as correct file type based on extension
+            image.Dispose();
         }
 
         public static void SaveThumbnailImage(string folderPath, string fileName, byte[] bytes)
