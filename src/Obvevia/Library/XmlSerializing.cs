@@ -16,7 +16,6 @@ namespace Obvevia.Library
             XmlSerializer s = new XmlSerializer(type);
             XmlWriter writer = new XmlTextWriter(mStream, Encoding.UTF8);
             s.Serialize(writer, o);
-            mStream = (MemoryStream)((XmlTextWriter)writer).BaseStream;
 
             string result = mStream.ToArray().UTF8ByteArrayToString();
             int i = result.IndexOf('<');
