@@ -26,8 +26,7 @@ namespace Obvevia.Library
         {
             XmlSerializer deserializer = new XmlSerializer(type);
             MemoryStream xmlStream = new MemoryStream(xml.ToUTF8ByteArray());
-            XmlWriter writer = new XmlTextWriter(xmlStream, Encoding.UTF8);
-          
+
             return deserializer.Deserialize(xmlStream);
         }
     }
